@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+
+public class Clone : Character
+{
+	public int command_num;
+
+	private void FixedUpdate()
+	{
+		FixRotation();
+		DoCommands();
+	}
+
+
+	/// <summary>
+	/// Index advances every physics step even past the end, so a finished clone simply stops
+	/// issuing commands.
+	/// </summary>
+	private void DoCommands()
+	{
+		if (command_num < actions.Count) {
+			var action = actions[command_num] as Command;
+			action.unit = this;	
+			action.Execute();
+		}
+		command_num++;
+		
+	}
+}

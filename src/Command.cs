@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the character it acts on; a clone overwrites unit before replaying.
+/// </summary>
+public abstract class Command
+{
+	public Character unit;
+
+	public Command(Character u)
+	{
+		unit = u;
+	}
+
+	public abstract void Execute();
+}
