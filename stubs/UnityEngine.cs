@@ -217,11 +217,11 @@ namespace UnityEngine
 				foreach (var other in colliders.Where(c => c != self && !c.isTrigger))
 				{
 					var (x, y) = Overlap(self, other);
-					var away = body.transform.position - other.transform.position;
 					if (x <= 0 || y <= 0)
 					{
 						continue;
 					}
+					var away = body.transform.position - other.transform.position;
 					if (x < y)
 					{
 						body.transform.position.x += away.x < 0 ? -x : x;
