@@ -208,8 +208,9 @@ namespace UnityEngine
 
 		public static void Simulate(float step)
 		{
-			var colliders = Scene.Active().Select(o => o.GetComponent<Collider2D>()).Where(c => c != null).ToList();
-			foreach (var body in Scene.Active().Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
+			var active = Scene.Active();
+			var colliders = active.Select(o => o.GetComponent<Collider2D>()).Where(c => c != null).ToList();
+			foreach (var body in active.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
 			{
 				var self = body.GetComponent<Collider2D>();
 				body.velocity.y -= 9.81f * step;
