@@ -22,7 +22,7 @@ public abstract class Character : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player appends one entry per physics step here, and a clone replays the same list.
+	/// The player appends a Move per physics step here, then a Jump when it jumps, and a clone replays the same list.
 	/// </summary>
 	public List<Command> actions = new List<Command>();
 

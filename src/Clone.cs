@@ -25,5 +25,9 @@ public class Clone : Character
 		}
 		command_num++;
 		
+		if (command_num < actions.Count && actions[command_num] is Jump)
+		{
+			DoCommands();
+		}
 	}
 }

@@ -91,11 +91,15 @@ public class GameTests
 	{
 		var player = Spawned();
 		Program.Run(10, KeyCode.RightArrow, KeyCode.UpArrow);
+		var jumped = player.transform.position;
 		Program.Run(100, KeyCode.RightArrow);
 		var end = player.transform.position;
 		Program.Run(1, KeyCode.Space);
 		var clone = Clones()[0];
 		Until(() => clone.activeSelf);
+		Program.Run(10);
+		Assert.Equal(jumped.x, clone.transform.position.x, 3);
+		Assert.Equal(jumped.y, clone.transform.position.y, 3);
 		Program.Run(clone.GetComponent<Clone>().actions.Count);
 		Assert.Equal(end.x, clone.transform.position.x, 3);
 		Assert.Equal(end.y, clone.transform.position.y, 3);
