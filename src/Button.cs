@@ -3,6 +3,7 @@ using UnityEngine;
 public class Button : Interactive
 {
 	public GameObject connection;
+	int holders;
     public override void Interact(bool active)
     {
         base.Interact(active);
@@ -22,6 +23,10 @@ public class Button : Interactive
     /// </summary>
     public void OnTriggerEnter2D(Collider2D collision)
     {
+		if (holders++ > 0)
+		{
+			return;
+		}
         Interact(true);
 		// connection must carry an Interactive component, otherwise GetComponent returns null and
 		// this throws.
@@ -30,6 +35,10 @@ public class Button : Interactive
 
 	public void OnTriggerExit2D(Collider2D collision)
 	{
+		if (--holders > 0)
+		{
+			return;
+		}
 		Interact(false);
 		connection.GetComponent<Interactive>().Interact(false);
 	}

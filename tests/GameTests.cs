@@ -119,10 +119,15 @@ public class GameTests
 		Program.Run(20, KeyCode.RightArrow);
 		Assert.Equal(Color.red, plate.color);
 		Assert.Equal(1, door.position.y);
-		Program.Run(20, KeyCode.LeftArrow);
+		Program.Run(15, KeyCode.LeftArrow);
 		Program.Run(1, KeyCode.Space);
 		Until(() => Find("Clone") != null);
 		Program.Run(80);
+		Assert.Equal(Color.green, plate.color);
+		Assert.Equal(3, door.position.y);
+		Program.Run(24, KeyCode.RightArrow);
+		Assert.Equal(3, door.position.y);
+		Program.Run(10, KeyCode.LeftArrow);
 		Assert.Equal(Color.green, plate.color);
 		Assert.Equal(3, door.position.y);
 	}
