@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class Clone : Character
@@ -19,7 +18,7 @@ public class Clone : Character
 	private void DoCommands()
 	{
 		if (command_num < actions.Count) {
-			var action = actions[command_num] as Command;
+			var action = actions[command_num];
 			action.unit = this;	
 			action.Execute();
 		}
