@@ -7,9 +7,9 @@ public abstract class Command
 {
 	public Character unit;
 
-	public Command(Character u)
+	public Command(Character unit)
 	{
-		unit = u;
+		this.unit = unit;
 	}
 
 	public abstract void Execute();
